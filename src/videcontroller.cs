@@ -1,0 +1,14 @@
+using UnityEngine;
+	
+public class videcontroller : MonoBehaviour
+{
+	void Start()
+	{
+
+	}
+	void Update()
+	{
+
+
+	}
+}
