@@ -136,9 +136,10 @@ public class CustomContoller : MonoBehaviour
 		lifeend = true;
 		lifeadd = false; 
 
-		// The kill count is static and must start at zero. The win check in Update compares it for
-		// equality with NumOfEnemies.
+		// The kill and headshot counts are static and must start at zero. The win check in Update
+		// compares the kills for equality with NumOfEnemies.
 		EnemiesCount.EnemiesCounter = 0;
+		EnemiesCount.headShotCounter = 0;
 		totalEnemies.GetComponent<Text> ().text = "/" + (LevelManager.Instance.currentLevel.NumOfEnemies).ToString ();
 		if (LevelManager.Instance.currentLevel.isHeadShootEnable) {
 			headShot.SetActive (true);
@@ -562,9 +563,11 @@ public class CustomContoller : MonoBehaviour
 		
 			PlayerPreFX.SetBool ("Level" + (GameManager.Instance.currentLevel + 2) + "Locked", false);
 		}
+		// The saved level advances past the one just won; replay(true) steps it back.
+		PlayerPrefs.SetInt ("currentLevel", PlayerPrefs.GetInt ("currentLevel") + 1);
 
 		// Players who bought ad removal see no ad. Otherwise an even "SUCCESSCOUNTER" shows an
-		// interstitial and an odd one shows a cross-promotion.
+		// interstitial and an odd one shows a cross-promotion. Each win counts one.
 		if (PlayerPreFX.GetBool ("REMOVEADS_PURCHASED") == false) {
 			if (PlayerPrefs.GetInt ("SUCCESSCOUNTER") % 2 == 0) {
 				RALNELOR.Instance.ShowInterstitial ("Success");
@@ -572,6 +575,7 @@ public class CustomContoller : MonoBehaviour
 				RALNELOR.Instance.ShowCrossPromotion ("Success");
 			}
 		}
+		PlayerPrefs.SetInt ("SUCCESSCOUNTER", PlayerPrefs.GetInt ("SUCCESSCOUNTER") + 1);
 RALNELOR.Instance.LogEvent ("Success");
 	}
 
@@ -586,7 +590,8 @@ RALNELOR.Instance.LogEvent ("Success");
 		yield return new WaitForSeconds (0.001f);
 		Time.timeScale = 0f;
 		loseDialog.gameObject.SetActive (true);
-		// Uses the same ad rule as on success, but alternates on "FAILCOUNTER".
+		// Uses the same ad rule as on success, but alternates on "FAILCOUNTER", which each failure
+		// counts.
 		if (PlayerPreFX.GetBool ("REMOVEADS_PURCHASED") == false) {
 			if (PlayerPrefs.GetInt ("FAILCOUNTER") % 2 == 0) {
 				RALNELOR.Instance.ShowInterstitial ("Fail");
@@ -595,6 +600,7 @@ RALNELOR.Instance.LogEvent ("Success");
 
 			}
 		}
+		PlayerPrefs.SetInt ("FAILCOUNTER", PlayerPrefs.GetInt ("FAILCOUNTER") + 1);
 RALNELOR.Instance.LogEvent ("Failed");
 	}
 
