@@ -22,9 +22,13 @@ namespace UnityEngine
 			return o != null && !o.destroyed;
 		}
 
+		/// <summary>
+		/// Destroying an object destroys its components with it.
+		/// </summary>
 		public static void Destroy (Object o)
 		{
 			o.destroyed = true;
+			(o as GameObject)?.components.ForEach (Destroy);
 		}
 
 		public static void DontDestroyOnLoad (Object o)
