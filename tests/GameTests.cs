@@ -226,7 +226,7 @@ public class GameTests
 
 	[Theory]
 	[InlineData ("NextLevel", true)]
-	[InlineData ("frames 1", false)]
+	[InlineData ("Home", false)]
 	public void StoreCloseShowsTheLevelSelectionInLevelSelection (string first, bool levelSelection)
 	{
 		Play (0, first, "storeClose");
