@@ -411,8 +411,8 @@ public class CustomContoller : MonoBehaviour
 			}
 		}
 		// Winning needs the exact enemy total. When headshots are enabled, a full kill count with
-		// too few headshots is a loss.
-		if (LevelManager.Instance.currentLevel.NumOfEnemies == EnemiesCount.EnemiesCounter) {
+		// too few headshots is a loss. winCheck and loseCheck start each result only once.
+		if (LevelManager.Instance.currentLevel.NumOfEnemies == EnemiesCount.EnemiesCounter && !winCheck && !loseCheck) {
 			arrow1.SetActive (false);
 			arrow2.SetActive (false);
 			arrow3.SetActive (false);
@@ -420,11 +420,14 @@ public class CustomContoller : MonoBehaviour
 			if (LevelManager.Instance.currentLevel.isHeadShootEnable) {
 				print ("head shot enable " + LevelManager.Instance.currentLevel.HeadShoot);
 				if (EnemiesCount.headShotCounter >= LevelManager.Instance.currentLevel.HeadShoot) {
+					winCheck = true;
 					StartCoroutine ("LevelSuccess");
 				} else {
+					loseCheck = true;
 					StartCoroutine ("LevelFailed");
 				}
 			} else {
+				winCheck = true;
 				StartCoroutine ("LevelSuccess");
 
 			}
@@ -663,14 +666,15 @@ RALNELOR.Instance.LogEvent ("Failed");
 
 	/// <summary>
 	/// Called after the revive video. It unfreezes the game, closes the lose dialog and re-arms the
-	/// death check. Player health is not changed here, so it must be restored above 100 elsewhere,
-	/// or the next Update fails the level again.
+	/// death and headshot checks. Player health is not changed here, so it must be restored above
+	/// 100 elsewhere, or the next Update fails the level again.
 	/// </summary>
 	public void watchvideosuccess ()
 	{
 		Time.timeScale = 1f;
 		loseDialog.gameObject.SetActive (false);
 		watchvideo = true;
+		loseCheck = false;
 		print ("reveive 2 " +  FPSPlayer.playerhealth);
 
 		lifeend = true;

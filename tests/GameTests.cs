@@ -190,6 +190,11 @@ public class GameTests
 		Play (1, "kills 4", "headshots 1", "frames 100");
 		Assert.True (game.loseDialog.gameObject.activeSelf);
 		Assert.False (game.winDialog.gameObject.activeSelf);
+		Assert.Equal (1, PlayerPrefs.GetInt ("FAILCOUNTER"));
+		// A revive does not bring the headshots back: the level fails once more, and only once.
+		Do ("ReviveVideo", "frames 10");
+		Assert.True (game.loseDialog.gameObject.activeSelf);
+		Assert.Equal (2, PlayerPrefs.GetInt ("FAILCOUNTER"));
 	}
 
 	[Fact]
