@@ -560,18 +560,18 @@ public class CustomContoller : MonoBehaviour
 		// currentLevel + 1 is less than TotalLevels.
 		int levelunlocknumber = GameManager.Instance.currentLevel;
 		print ("Next Unlock Level " + ((levelunlocknumber + 2)));
-		PlayerPreFX.SetBool ("Level"+(levelunlocknumber+2)+"Locked", false);
+		PlayerPrefsX.SetBool ("Level"+(levelunlocknumber+2)+"Locked", false);
   
 		if (GameManager.Instance.currentLevel + 1 < GameManager.Instance.TotalLevels) {
 		
-			PlayerPreFX.SetBool ("Level" + (GameManager.Instance.currentLevel + 2) + "Locked", false);
+			PlayerPrefsX.SetBool ("Level" + (GameManager.Instance.currentLevel + 2) + "Locked", false);
 		}
 		// The saved level advances past the one just won; replay(true) steps it back.
 		PlayerPrefs.SetInt ("currentLevel", PlayerPrefs.GetInt ("currentLevel") + 1);
 
 		// Players who bought ad removal see no ad. Otherwise an even "SUCCESSCOUNTER" shows an
 		// interstitial and an odd one shows a cross-promotion. Each win counts one.
-		if (PlayerPreFX.GetBool ("REMOVEADS_PURCHASED") == false) {
+		if (PlayerPrefsX.GetBool ("REMOVEADS_PURCHASED") == false) {
 			if (PlayerPrefs.GetInt ("SUCCESSCOUNTER") % 2 == 0) {
 				RALNELOR.Instance.ShowInterstitial ("Success");
 			} else {
@@ -595,7 +595,7 @@ RALNELOR.Instance.LogEvent ("Success");
 		loseDialog.gameObject.SetActive (true);
 		// Uses the same ad rule as on success, but alternates on "FAILCOUNTER", which each failure
 		// counts.
-		if (PlayerPreFX.GetBool ("REMOVEADS_PURCHASED") == false) {
+		if (PlayerPrefsX.GetBool ("REMOVEADS_PURCHASED") == false) {
 			if (PlayerPrefs.GetInt ("FAILCOUNTER") % 2 == 0) {
 				RALNELOR.Instance.ShowInterstitial ("Fail");
 			} else {
@@ -618,7 +618,7 @@ RALNELOR.Instance.LogEvent ("Failed");
 		Time.timeScale = 0;
 		pauseDialog.gameObject.SetActive (true);
 		RALNELOR.Instance.LogEvent ("GamePaused");
-		if (PlayerPreFX.GetBool ("REMOVEADS_PURCHASED") == false) {
+		if (PlayerPrefsX.GetBool ("REMOVEADS_PURCHASED") == false) {
 			RALNELOR.Instance.ShowInterstitial ("Pause");
 		}
 	}

@@ -42,7 +42,7 @@ public class IAPManager : MonoBehaviour
 	public void BuyNoAds ()
 	{
 		if (StoreController.InitiatePurchase ("noads")) {
-			PlayerPreFX.SetBool ("REMOVEADS_PURCHASED", true);
+			PlayerPrefsX.SetBool ("REMOVEADS_PURCHASED", true);
 		}
 	}
 

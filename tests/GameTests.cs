@@ -148,7 +148,7 @@ public class GameTests
 	[Fact]
 	public void WinRewardsOnceAdvancesAndAlternatesAds ()
 	{
-		PlayerPreFX.SetBool ("Level2Locked", true);
+		PlayerPrefsX.SetBool ("Level2Locked", true);
 		Play (0, "kills 4", "frames 60");
 		Assert.False (game.winDialog.gameObject.activeSelf);
 		Assert.False (game.arrow1.activeSelf);
@@ -158,7 +158,7 @@ public class GameTests
 		Assert.Equal (50, PlayerPrefs.GetInt ("coins"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("lives"));
 		Assert.Equal (100, PlayerPrefs.GetInt ("levelbonus"));
-		Assert.False (PlayerPreFX.GetBool ("Level2Locked"));
+		Assert.False (PlayerPrefsX.GetBool ("Level2Locked"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("currentLevel"));
 		Assert.Equal ("Interstitial:Success", Ads ());
 		Assert.Contains ("Success", RALNELOR.Instance.events);
@@ -167,7 +167,7 @@ public class GameTests
 		Assert.Equal (210, PlayerPrefs.GetInt ("levelbonus"));
 		Assert.Equal ("CrossPromotion:Success", Ads ());
 
-		PlayerPreFX.SetBool ("REMOVEADS_PURCHASED", true);
+		PlayerPrefsX.SetBool ("REMOVEADS_PURCHASED", true);
 		Play (3, "kills 4", "frames 100");
 		Assert.True (game.winDialog.gameObject.activeSelf);
 		Assert.Equal ("", Ads ());
@@ -252,7 +252,7 @@ public class GameTests
 		Assert.True (shop.orgPanel.activeSelf);
 		Assert.Equal (0, PlayerPrefs.GetInt ("coins"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("lives"));
-		Assert.False (PlayerPreFX.GetBool ("REMOVEADS_PURCHASED"));
+		Assert.False (PlayerPrefsX.GetBool ("REMOVEADS_PURCHASED"));
 	}
 
 	[Fact]

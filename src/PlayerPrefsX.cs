@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Booleans in PlayerPrefs, stored as 1 and 0.
 /// </summary>
-public static class PlayerPreFX
+public static class PlayerPrefsX
 {
 	public static void SetBool (string key, bool value)
 	{
