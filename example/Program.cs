@@ -133,7 +133,7 @@ public static class Example
 		}
 	}
 
-	static string Text (GameObject g)
+	public static string Text (GameObject g)
 	{
 		return g.GetComponent<Text> ().text;
 	}

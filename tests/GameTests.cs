@@ -40,11 +40,6 @@ public class GameTests
 		}
 	}
 
-	static string Text (GameObject g)
-	{
-		return g.GetComponent<Text> ().text;
-	}
-
 	static string Active (GameObject[] objects)
 	{
 		return string.Join (" ", Enumerable.Range (0, objects.Length).Where (i => objects[i].activeSelf));
@@ -67,9 +62,9 @@ public class GameTests
 		Assert.Equal (spawners, Active (game.EnemiesSpawn));
 		Assert.Equal (doors, Active (game.DoorsCollider));
 		Assert.Equal (weapon != 2, game.left.activeSelf && game.right.activeSelf);
-		Assert.Equal ("/4", Text (game.totalEnemies));
+		Assert.Equal ("/4", Example.Text (game.totalEnemies));
 		Assert.Equal (level == 13, game.headShot.activeSelf);
-		Assert.Equal (level == 13 ? "/2" : null, Text (game.HeadshotEneTotal));
+		Assert.Equal (level == 13 ? "/2" : null, Example.Text (game.HeadshotEneTotal));
 		Assert.Equal (0, EnemiesCount.headShotCounter);
 		Assert.False (GameObject.FindWithTag ("lifebar").transform.GetChild (0).gameObject.activeSelf);
 		Assert.False (GameObject.Find ("MainMusic"));
@@ -81,8 +76,8 @@ public class GameTests
 	public void HudShowsKillsHeadshotsAndHealth ()
 	{
 		Play (4, "kills 2", "headshots 1", "health 150", "frames 1");
-		Assert.Equal ("2", Text (game.EnemiesKilled));
-		Assert.Equal ("1", Text (game.HeadShotEneKilled));
+		Assert.Equal ("2", Example.Text (game.EnemiesKilled));
+		Assert.Equal ("1", Example.Text (game.HeadShotEneKilled));
 		Assert.Equal (0.5f, game.healthbar.GetComponent<Image> ().fillAmount);
 	}
 
@@ -95,7 +90,7 @@ public class GameTests
 		GameManager.Instance.isMusic = isMusic;
 		Assert.True (game.timebg.activeSelf);
 		Do ("frames 2");
-		Assert.Equal ("01 : 04", Text (game.time));
+		Assert.Equal ("01 : 04", Example.Text (game.time));
 		Do ("frames 3200");
 		Assert.True (game.loseDialog.gameObject.activeSelf);
 		Assert.Equal (0, Time.timeScale);
@@ -107,7 +102,7 @@ public class GameTests
 	{
 		Play (3, "frames 4000");
 		Assert.False (game.timebg.activeSelf);
-		Assert.Equal ("01 : 10", Text (game.time));
+		Assert.Equal ("01 : 10", Example.Text (game.time));
 		Assert.False (game.loseDialog.gameObject.activeSelf);
 	}
 
@@ -154,7 +149,7 @@ public class GameTests
 		Assert.False (game.arrow1.activeSelf);
 		Do ("frames 200");
 		Assert.True (game.winDialog.gameObject.activeSelf);
-		Assert.Equal ("100", Text (game.rewardcoins));
+		Assert.Equal ("100", Example.Text (game.rewardcoins));
 		Assert.Equal (50, PlayerPrefs.GetInt ("coins"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("lives"));
 		Assert.Equal (100, PlayerPrefs.GetInt ("levelbonus"));
